@@ -1,0 +1,104 @@
+using System;
+using System.Text;
+using System.IO;
+using System.Net.Sockets;
+
+namespace WebServer
+{
+    class ResponseBuilder
+    {
+        private static ResponseBuilder INSTANCE = null;
+
+        private ResponseBuilder()
+        {
+        }
+
+        public static ResponseBuilder getInstance()
+        {
+            if (INSTANCE == null)
+            {
+                INSTANCE = new ResponseBuilder();
+            }
+            return INSTANCE;
+        }
+
+        public void ReadFileAndSendResponse(Socket mySocket, String sHttpVersion,
+            String requestedFileName, String filePath)
+        {
+            int iTotBytes = 0;
+            string sResponse = "";
+
+            int idotPos = requestedFileName.IndexOf('.');
+            while (idotPos < 0)
+            {
+                idotPos++;
+            }
+            idotPos++;
+            string fileExtension = requestedFileName.Substring(idotPos);
+
+            string extension = MimeTypes.getInstance().getMimeType(fileExtension);
+
+            FileStream fs = new FileStream(filePath, FileMode.Open,
+                FileAccess.Read, FileShare.Read);
+            BinaryReader reader = new BinaryReader(fs);
+            byte[] bytes = new byte[fs.Length];
+            int read;
+            while ((read = reader.Read(bytes, 0, bytes.Length)) != 0)
+            {
+                sResponse = sResponse + Encoding.ASCII.GetString(bytes, 0, read);
+
+                iTotBytes = iTotBytes + read;
+            }
+            reader.Close();
+
+            fs.Close();
+
+            getInstance().SendHeader(sHttpVersion, extension,
+                iTotBytes, " 200 OK", ref mySocket);
+            getInstance().SendToBrowser(bytes, ref mySocket);
+        }
+
+        public void SendHeader(string sHttpVersion, string sMIMEHeader,
+            int iTotBytes, string sStatusCode, ref Socket mySocket)
+        {
+            String sBuffer = "";
+            sBuffer = sBuffer + sHttpVersion + sStatusCode + "\r\n";
+            sBuffer = sBuffer + "Server: host01.example\r\n";
+            sBuffer = sBuffer + "Content-Type: " + sMIMEHeader + "\r\n";
+            sBuffer = sBuffer + "Accept-Ranges: bytes\r\n";
+            sBuffer = sBuffer + "Content-Length: " + iTotBytes + "\r\n\r\n";
+
+            byte[] bSendData = Encoding.ASCII.GetBytes(sBuffer);
+
+            SendToBrowser(bSendData, ref mySocket);
+        }
+
+        public void SendToBrowser(String sData, ref Socket mySocket)
+        {
+            SendToBrowser(Encoding.ASCII.GetBytes(sData), ref mySocket);
+        }
+
+        public void SendToBrowser(Byte[] bSendData, ref Socket mySocket)
+        {
+            int numBytes = 0;
+            try
+            {
+                if (mySocket.Connected)
+                {
+                    if ((numBytes = mySocket.Send(bSendData, bSendData.Length,
+                             SocketFlags.None)) == -1)
+                    {
+                        Logger.getInstance().write("Socket Error cannot Send Packet");
+                    }
+                }
+                else
+                    Logger.getInstance().write("Connection Dropped....");
+            }
+            catch (Exception e)
+            {
+                Logger.getInstance().write(e.Message);
+                Logger.getInstance().write(e.StackTrace);
+            }
+        }
+    }
+}

@@ -1,0 +1,127 @@
+using Microsoft.Win32;
+
+namespace WebServer
+{
+    class Settings
+    {
+        private static Settings INSTANCE;
+        private MainForm mainForm;
+
+        private Settings()
+        {
+
+        }
+
+        public static Settings getInstance()
+        {
+            if (INSTANCE == null)
+            {
+                INSTANCE = new Settings();
+            }
+            return INSTANCE;
+        }
+
+        public MainForm MainForm
+        {
+            get { return mainForm; }
+            set { mainForm = value; }
+        }
+
+        /// <summary>
+        /// Loads preferences into the form checkboxes; a flag counts as set when its value merely
+        /// exists, whatever its content.
+        /// </summary>
+        public void restoreSettings()
+        {
+            RegistryKey key = Registry.CurrentUser.OpenSubKey("SOFTWARE\\WebServerFLite", true);
+
+            // First run: the key is created, leaving the form defaults in place.
+            if (key == null)
+            {
+                Registry.CurrentUser.CreateSubKey("SOFTWARE\\WebServerFLite");
+                return;
+            }
+
+            if (key.GetValue("RunAtStartup") != null)
+            {
+                mainForm.checkBoxRunStartup.Checked = true;
+            }
+
+            if (key.GetValue("StartMinimized") != null)
+            {
+                mainForm.checkBoxStartMinimized.Checked = true;
+            }
+
+            if (key.GetValue("MinimizeToTray") != null)
+            {
+                mainForm.checkBoxMinimizeTray.Checked = true;
+            }
+
+            if (key.GetValue("DisableLogs") != null)
+            {
+                mainForm.checkBoxDisableLog.Checked = true;
+            }
+
+            if (key.GetValue("ServerRoot") != null)
+            {
+                mainForm.textBoxServerRoot.Text = key.GetValue("ServerRoot") as string;
+            }
+            
+        }
+
+        /// <summary>
+        /// Writes the form state back; unticked flags are removed rather than stored as false,
+        /// matching the existence check in restoreSettings.
+        /// </summary>
+        public void saveSettings()
+        {
+            RegistryKey key = Registry.CurrentUser.OpenSubKey("SOFTWARE\\WebServerFLite", true);
+
+            if (key == null)
+            {
+                key = Registry.CurrentUser.CreateSubKey("SOFTWARE\\WebServerFLite");
+            }
+
+            if (mainForm.checkBoxRunStartup.Checked)
+            {
+                // Stores the executable path, although only presence of this value is read back.
+                key.SetValue("RunAtStartup", System.Windows.Forms.Application.ExecutablePath.ToString());
+            }
+            else
+            {
+                // The false argument keeps a missing value from throwing.
+                key.DeleteValue("RunAtStartup", false);
+            }
+
+            if (mainForm.checkBoxStartMinimized.Checked)
+            {
+                key.SetValue("StartMinimized", "1");
+            }
+            else
+            {
+                key.DeleteValue("StartMinimized", false);
+            }
+
+            if (mainForm.checkBoxMinimizeTray.Checked)
+            {
+                key.SetValue("MinimizeToTray", "1");
+            }
+            else
+            {
+                key.DeleteValue("MinimizeToTray", false);
+            }
+
+            if (mainForm.checkBoxDisableLog.Checked)
+            {
+                key.SetValue("DisableLogs", "1");
+            }
+            else
+            {
+                key.DeleteValue("DisableLogs", false);
+            }
+
+            // Always written, even when empty, so an empty root is restored as empty.
+            key.SetValue("ServerRoot", mainForm.textBoxServerRoot.Text);
+        }
+    }
+}
