@@ -55,7 +55,6 @@ namespace WebServer
 
         public void start()
         {
-            threadsStarted = true;
             keepRunning = true;
             try
             {
@@ -64,6 +63,7 @@ namespace WebServer
 
                 processingThread = new Thread(new ThreadStart(StartListen));
                 processingThread.Start();
+                threadsStarted = true;
             }
             catch (Exception e)
             {
