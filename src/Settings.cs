@@ -122,6 +122,7 @@ namespace WebServer
 
             // Always written, even when empty, so an empty root is restored as empty.
             key.SetValue("ServerRoot", mainForm.textBoxServerRoot.Text);
+            key.Close();
         }
     }
 }
