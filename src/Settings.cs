@@ -52,10 +52,8 @@ namespace WebServer
                 mainForm.checkBoxStartMinimized.Checked = true;
             }
 
-            if (key.GetValue("MinimizeToTray") != null)
-            {
-                mainForm.checkBoxMinimizeTray.Checked = true;
-            }
+            // Ticked by default in the form, so a missing value has to untick it.
+            mainForm.checkBoxMinimizeTray.Checked = key.GetValue("MinimizeToTray") != null;
 
             if (key.GetValue("DisableLogs") != null)
             {
