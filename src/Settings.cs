@@ -80,16 +80,22 @@ namespace WebServer
                 key = Registry.CurrentUser.CreateSubKey("SOFTWARE\\WebServerFLite");
             }
 
+            RegistryKey startupKey = Registry.CurrentUser.CreateSubKey(Constants.APP_REGKEY_STARTUP);
+
             if (mainForm.checkBoxRunStartup.Checked)
             {
-                // Stores the executable path, although only presence of this value is read back.
+                // Only presence of the value in the program's key is read back; the user's Run key
+                // holds the path that is started at login.
                 key.SetValue("RunAtStartup", System.Windows.Forms.Application.ExecutablePath.ToString());
+                startupKey.SetValue(System.Windows.Forms.Application.ProductName, System.Windows.Forms.Application.ExecutablePath);
             }
             else
             {
                 // The false argument keeps a missing value from throwing.
                 key.DeleteValue("RunAtStartup", false);
+                startupKey.DeleteValue(System.Windows.Forms.Application.ProductName, false);
             }
+            startupKey.Close();
 
             if (mainForm.checkBoxStartMinimized.Checked)
             {
