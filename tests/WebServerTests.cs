@@ -57,7 +57,7 @@ namespace WebServer.Tests
             Directory.Delete(Path.GetDirectoryName(Path.GetDirectoryName(root)), true);
         }
 
-        private MainForm OpenForm(string serverRoot)
+        private void OpenForm(string serverRoot)
         {
             form = new MainForm();
             if (serverRoot != null)
@@ -66,7 +66,6 @@ namespace WebServer.Tests
             }
             form.Show();
             Application.DoEvents();
-            return form;
         }
 
         private T Member<T>(string name)
