@@ -112,57 +112,67 @@ namespace WebServer
                     }
                     continue;
                 }
-                Logger.getInstance().write("Client Connected!! client IP=" + mySocket.RemoteEndPoint);
-                Byte[] bReceive = new Byte[1024];
-
-                // read all data in one received packet - 1 http request
-                mySocket.Receive(bReceive, bReceive.Length, 0);
-
-                string sBuffer = Encoding.ASCII.GetString(bReceive);
-
-                if (sBuffer.Substring(0, 3) != "GET")
+                try
                 {
-                    Logger.getInstance().write("Client tried a POST method, rejecting...");
-                    mySocket.Close();
-                    continue;
+                    Logger.getInstance().write("Client Connected!! client IP=" + mySocket.RemoteEndPoint);
+                    Byte[] bReceive = new Byte[1024];
+
+                    // read all data in one received packet - 1 http request
+                    mySocket.Receive(bReceive, bReceive.Length, 0);
+
+                    string sBuffer = Encoding.ASCII.GetString(bReceive);
+
+                    if (sBuffer.Substring(0, 3) != "GET")
+                    {
+                        Logger.getInstance().write("Client tried a POST method, rejecting...");
+                        mySocket.Close();
+                        continue;
+                    }
+
+                    int iSpacePos = sBuffer.IndexOf("HTTP", 1);
+                    string sHttpVersion = sBuffer.Substring(iSpacePos, 8);
+
+                    string sRequest = sBuffer.Substring(0, iSpacePos - 1);
+                    sRequest = sRequest.Replace("\\", "/");
+
+                    if ((sRequest.IndexOf(".") < 1) && (!sRequest.EndsWith("/")))
+                        sRequest = sRequest + "/";
+
+                    iStartPos = sRequest.LastIndexOf("/") + 1;
+
+                    String filePath;
+                    GetFileNamesFromRequest(iStartPos, sRequest,
+                        out sRequestedFile, out filePath);
+
+                    filePath = filePath.Replace("%20", " ");
+
+                    Logger.getInstance().write("Client wants to get:" + filePath);
+
+                    if (!IsUnderServerRoot(filePath) || !(System.IO.File.Exists(filePath)))
+                    {
+                        // First Check if File Exists, else Send Not Found Header
+
+                        string sResponse = "<h2>Requested path does not exists</h2><br />";
+
+                        ResponseBuilder.getInstance().SendHeader(sHttpVersion, "",
+                            sResponse.Length, " 404 Not Found",
+                                ref mySocket);
+                        ResponseBuilder.getInstance().SendToBrowser(sResponse, ref mySocket);
+                        mySocket.Close();
+                    }
+                    else
+                    {
+                        ResponseBuilder.getInstance().ReadFileAndSendResponse(mySocket,
+                            sHttpVersion, sRequestedFile, filePath);
+                        mySocket.Close();
+                    }
                 }
-
-                int iSpacePos = sBuffer.IndexOf("HTTP", 1);
-                string sHttpVersion = sBuffer.Substring(iSpacePos, 8);
-
-                string sRequest = sBuffer.Substring(0, iSpacePos - 1);
-                sRequest = sRequest.Replace("\\", "/");
-
-                if ((sRequest.IndexOf(".") < 1) && (!sRequest.EndsWith("/")))
-                    sRequest = sRequest + "/";
-
-                iStartPos = sRequest.LastIndexOf("/") + 1;
-
-                String filePath;
-                GetFileNamesFromRequest(iStartPos, sRequest,
-                    out sRequestedFile, out filePath);
-
-                filePath = filePath.Replace("%20", " ");
-
-                Logger.getInstance().write("Client wants to get:" + filePath);
-
-                if (!IsUnderServerRoot(filePath) || !(System.IO.File.Exists(filePath)))
+                catch (Exception e)
                 {
-                    // First Check if File Exists, else Send Not Found Header
-
-                    string sResponse = "<h2>Requested path does not exists</h2><br />";
-
-                    ResponseBuilder.getInstance().SendHeader(sHttpVersion, "",
-                        sResponse.Length, " 404 Not Found",
-                            ref mySocket);
-                    ResponseBuilder.getInstance().SendToBrowser(sResponse, ref mySocket);
+                    // A bad request line, a reset client or an unreadable file ends this request only.
                     mySocket.Close();
-                }
-                else
-                {
-                    ResponseBuilder.getInstance().ReadFileAndSendResponse(mySocket,
-                        sHttpVersion, sRequestedFile, filePath);
-                    mySocket.Close();
+                    Logger.getInstance().write(e.Message);
+                    Logger.getInstance().write(e.StackTrace);
                 }
 
             }

@@ -197,6 +197,15 @@ namespace WebServer.Tests
         }
 
         [Test]
+        public void RequestLineWithoutProtocolIsClosedAndServingGoesOn()
+        {
+            OpenForm(root);
+
+            Assert.AreEqual(0, Send("GET /index.html\r\n\r\n").Length);
+            StringAssert.EndsWith("<p>home</p>", Get("/index.html"));
+        }
+
+        [Test]
         public void LogShowsRequestsAndCanBeClearedCopiedAndDisabled()
         {
             OpenForm(root);
