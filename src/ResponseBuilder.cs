@@ -28,7 +28,7 @@ namespace WebServer
             int iTotBytes = 0;
             string sResponse = "";
 
-            int idotPos = requestedFileName.IndexOf('.');
+            int idotPos = requestedFileName.LastIndexOf('.');
             while (idotPos < 0)
             {
                 idotPos++;
