@@ -19,9 +19,9 @@ namespace WebServer
             mimeTypes.Add("jpg", "image/jpeg");
             mimeTypes.Add("mp4", "audio/mp4");
             mimeTypes.Add("ac3", "audio/ac3");
-            mimeTypes.Add("mpeg", "audio/mpeg");
-            mimeTypes.Add("mpg", "audio/mpeg");
-            mimeTypes.Add("rar", "application/zip");
+            mimeTypes.Add("mpeg", "video/mpeg");
+            mimeTypes.Add("mpg", "video/mpeg");
+            mimeTypes.Add("rar", "application/x-rar-compressed");
             mimeTypes.Add("jar", "application/java-archive");
             mimeTypes.Add("dwg", "application/acad");	// AutoCAD drawing, drawing interchange, and drawing exchange files
             mimeTypes.Add("arj", "application/arj");		// compressed archive 
@@ -96,6 +96,9 @@ namespace WebServer
             mimeTypes.Add("xwd", "image/x-xwindowdump");		// X Windows dump (xwd) format 
             mimeTypes.Add("tml", "text/html");		// HTML file 
             mimeTypes.Add("rtx", "text/richtext");		// Rich Text Format (RTF)
+            mimeTypes.Add("css", "text/css");		// Cascading Style Sheets
+            mimeTypes.Add("txt", "text/plain");		// Plain text
+            mimeTypes.Add("xml", "text/xml");		// XML document
             mimeTypes.Add("tsv", "text/tab-separated-values");// Tab-separate columns 
             mimeTypes.Add("etx", "text/x-setext");		// Structure Enhanced Text 
             mimeTypes.Add("gml", "text/x-sgml");		// SGML 

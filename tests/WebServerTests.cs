@@ -178,6 +178,17 @@ namespace WebServer.Tests
         }
 
         [Test]
+        public void StylesheetsAndNamesWithSeveralDotsGetTheirType()
+        {
+            File.WriteAllText(root + "style.css", "p{}");
+            File.WriteAllBytes(root + "photo.v2.gif", BINARY);
+            OpenForm(root);
+
+            StringAssert.Contains("Content-Type: text/css\r\n", Get("/style.css"));
+            StringAssert.Contains("Content-Type: image/gif\r\n", Get("/photo.v2.gif"));
+        }
+
+        [Test]
         public void MissingFileAndPathOutsideTheFolderGive404()
         {
             OpenForm(root);
