@@ -43,9 +43,9 @@ namespace WebServer
             BinaryReader reader = new BinaryReader(fs);
             byte[] bytes = new byte[fs.Length];
             int read;
-            while ((read = reader.Read(bytes, 0, bytes.Length)) != 0)
+            while ((read = reader.Read(bytes, iTotBytes, bytes.Length - iTotBytes)) != 0)
             {
-                sResponse = sResponse + Encoding.ASCII.GetString(bytes, 0, read);
+                sResponse = sResponse + Encoding.ASCII.GetString(bytes, iTotBytes, read);
 
                 iTotBytes = iTotBytes + read;
             }
