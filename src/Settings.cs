@@ -38,7 +38,7 @@ namespace WebServer
             // First run: the key is created, leaving the form defaults in place.
             if (key == null)
             {
-                Registry.CurrentUser.CreateSubKey("SOFTWARE\\WebServerFLite");
+                Registry.CurrentUser.CreateSubKey("SOFTWARE\\WebServerFLite").Close();
                 return;
             }
 
@@ -64,7 +64,7 @@ namespace WebServer
             {
                 mainForm.textBoxServerRoot.Text = key.GetValue("ServerRoot") as string;
             }
-            
+            key.Close();
         }
 
         /// <summary>
