@@ -47,9 +47,9 @@ namespace WebServer
                 return;
             }
 
-            if (mainForm.richTextBoxLog.Text.Length > 9830100)
+            if (mainForm.richTextBoxLog.Text.Length > Constants.LOG_SIZE_MAX)
             {
-                mainForm.richTextBoxLog.Text = mainForm.richTextBoxLog.Text.Substring(9830100);
+                mainForm.richTextBoxLog.Text = mainForm.richTextBoxLog.Text.Substring(Constants.LOG_SIZE_TRIM);
                 mainForm.richTextBoxLog.Refresh();
             }
 

@@ -133,7 +133,7 @@ namespace WebServer
             {
                 Logger.getInstance().write("Mime type for " + fileExtension +
                                            " was not found, returning text");
-                mimeType = "text/html";
+                mimeType = Constants.DEFAULT_MIME_TYPE;
             }
             return mimeType;
         }

@@ -33,36 +33,36 @@ namespace WebServer
         /// </summary>
         public void restoreSettings()
         {
-            RegistryKey key = Registry.CurrentUser.OpenSubKey("SOFTWARE\\WebServerFLite", true);
+            RegistryKey key = Registry.CurrentUser.OpenSubKey(Constants.APP_REGKEY, true);
 
             // First run: the key is created, leaving the form defaults in place.
             if (key == null)
             {
-                Registry.CurrentUser.CreateSubKey("SOFTWARE\\WebServerFLite").Close();
+                Registry.CurrentUser.CreateSubKey(Constants.APP_REGKEY).Close();
                 return;
             }
 
-            if (key.GetValue("RunAtStartup") != null)
+            if (key.GetValue(Constants.APP_REGKEY_SETTING_RUN_AT_STARTUP) != null)
             {
                 mainForm.checkBoxRunStartup.Checked = true;
             }
 
-            if (key.GetValue("StartMinimized") != null)
+            if (key.GetValue(Constants.APP_REGKEY_SETTING_START_MINIMIZED) != null)
             {
                 mainForm.checkBoxStartMinimized.Checked = true;
             }
 
             // Ticked by default in the form, so a missing value has to untick it.
-            mainForm.checkBoxMinimizeTray.Checked = key.GetValue("MinimizeToTray") != null;
+            mainForm.checkBoxMinimizeTray.Checked = key.GetValue(Constants.APP_REGKEY_SETTING_MINIMIZE_TO_TRAY) != null;
 
-            if (key.GetValue("DisableLogs") != null)
+            if (key.GetValue(Constants.APP_REGKEY_SETTING_DISABLE_LOGS) != null)
             {
                 mainForm.checkBoxDisableLog.Checked = true;
             }
 
-            if (key.GetValue("ServerRoot") != null)
+            if (key.GetValue(Constants.APP_REGKEY_SETTING_ROOT) != null)
             {
-                mainForm.textBoxServerRoot.Text = key.GetValue("ServerRoot") as string;
+                mainForm.textBoxServerRoot.Text = key.GetValue(Constants.APP_REGKEY_SETTING_ROOT) as string;
             }
             key.Close();
         }
@@ -73,11 +73,11 @@ namespace WebServer
         /// </summary>
         public void saveSettings()
         {
-            RegistryKey key = Registry.CurrentUser.OpenSubKey("SOFTWARE\\WebServerFLite", true);
+            RegistryKey key = Registry.CurrentUser.OpenSubKey(Constants.APP_REGKEY, true);
 
             if (key == null)
             {
-                key = Registry.CurrentUser.CreateSubKey("SOFTWARE\\WebServerFLite");
+                key = Registry.CurrentUser.CreateSubKey(Constants.APP_REGKEY);
             }
 
             RegistryKey startupKey = Registry.CurrentUser.CreateSubKey(Constants.APP_REGKEY_STARTUP);
@@ -86,46 +86,46 @@ namespace WebServer
             {
                 // Only presence of the value in the program's key is read back; the user's Run key
                 // holds the path that is started at login.
-                key.SetValue("RunAtStartup", System.Windows.Forms.Application.ExecutablePath.ToString());
+                key.SetValue(Constants.APP_REGKEY_SETTING_RUN_AT_STARTUP, System.Windows.Forms.Application.ExecutablePath.ToString());
                 startupKey.SetValue(System.Windows.Forms.Application.ProductName, System.Windows.Forms.Application.ExecutablePath);
             }
             else
             {
                 // The false argument keeps a missing value from throwing.
-                key.DeleteValue("RunAtStartup", false);
+                key.DeleteValue(Constants.APP_REGKEY_SETTING_RUN_AT_STARTUP, false);
                 startupKey.DeleteValue(System.Windows.Forms.Application.ProductName, false);
             }
             startupKey.Close();
 
             if (mainForm.checkBoxStartMinimized.Checked)
             {
-                key.SetValue("StartMinimized", "1");
+                key.SetValue(Constants.APP_REGKEY_SETTING_START_MINIMIZED, "1");
             }
             else
             {
-                key.DeleteValue("StartMinimized", false);
+                key.DeleteValue(Constants.APP_REGKEY_SETTING_START_MINIMIZED, false);
             }
 
             if (mainForm.checkBoxMinimizeTray.Checked)
             {
-                key.SetValue("MinimizeToTray", "1");
+                key.SetValue(Constants.APP_REGKEY_SETTING_MINIMIZE_TO_TRAY, "1");
             }
             else
             {
-                key.DeleteValue("MinimizeToTray", false);
+                key.DeleteValue(Constants.APP_REGKEY_SETTING_MINIMIZE_TO_TRAY, false);
             }
 
             if (mainForm.checkBoxDisableLog.Checked)
             {
-                key.SetValue("DisableLogs", "1");
+                key.SetValue(Constants.APP_REGKEY_SETTING_DISABLE_LOGS, "1");
             }
             else
             {
-                key.DeleteValue("DisableLogs", false);
+                key.DeleteValue(Constants.APP_REGKEY_SETTING_DISABLE_LOGS, false);
             }
 
             // Always written, even when empty, so an empty root is restored as empty.
-            key.SetValue("ServerRoot", mainForm.textBoxServerRoot.Text);
+            key.SetValue(Constants.APP_REGKEY_SETTING_ROOT, mainForm.textBoxServerRoot.Text);
             key.Close();
         }
     }

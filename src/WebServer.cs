@@ -200,8 +200,8 @@ namespace WebServer
 
             if (filePath.Equals(serverRoot))
             {
-                filePath = serverRoot + "index.html";
-                requestedFileName = "index.html";
+                filePath = serverRoot + Constants.DEFAULT_FILE;
+                requestedFileName = Constants.DEFAULT_FILE;
             }
         }
 
