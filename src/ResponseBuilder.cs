@@ -26,17 +26,16 @@ namespace WebServer
             String requestedFileName, String filePath)
         {
             int iTotBytes = 0;
-            string sResponse = "";
 
             int idotPos = requestedFileName.LastIndexOf('.');
-            while (idotPos < 0)
+            if (idotPos < 0)
             {
                 idotPos++;
             }
             idotPos++;
             string fileExtension = requestedFileName.Substring(idotPos);
 
-            string extension = MimeTypes.getInstance().getMimeType(fileExtension);
+            string mimeType = MimeTypes.getInstance().getMimeType(fileExtension);
 
             FileStream fs = new FileStream(filePath, FileMode.Open,
                 FileAccess.Read, FileShare.Read);
@@ -45,17 +44,15 @@ namespace WebServer
             int read;
             while ((read = reader.Read(bytes, iTotBytes, bytes.Length - iTotBytes)) != 0)
             {
-                sResponse = sResponse + Encoding.ASCII.GetString(bytes, iTotBytes, read);
-
                 iTotBytes = iTotBytes + read;
             }
             reader.Close();
 
             fs.Close();
 
-            getInstance().SendHeader(sHttpVersion, extension,
+            SendHeader(sHttpVersion, mimeType,
                 iTotBytes, " 200 OK", ref mySocket);
-            getInstance().SendToBrowser(bytes, ref mySocket);
+            SendToBrowser(bytes, ref mySocket);
         }
 
         public void SendHeader(string sHttpVersion, string sMIMEHeader,
@@ -80,13 +77,12 @@ namespace WebServer
 
         public void SendToBrowser(Byte[] bSendData, ref Socket mySocket)
         {
-            int numBytes = 0;
             try
             {
                 if (mySocket.Connected)
                 {
-                    if ((numBytes = mySocket.Send(bSendData, bSendData.Length,
-                             SocketFlags.None)) == -1)
+                    if (mySocket.Send(bSendData, bSendData.Length,
+                             SocketFlags.None) == -1)
                     {
                         Logger.getInstance().write("Socket Error cannot Send Packet");
                     }
