@@ -1,8 +1,6 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using WebServer;
-using System.Drawing.Printing;
 using System.Threading;
 
 namespace WebServer

@@ -86,7 +86,7 @@ namespace WebServer
             {
                 // Only presence of the value in the program's key is read back; the user's Run key
                 // holds the path that is started at login.
-                key.SetValue(Constants.APP_REGKEY_SETTING_RUN_AT_STARTUP, System.Windows.Forms.Application.ExecutablePath.ToString());
+                key.SetValue(Constants.APP_REGKEY_SETTING_RUN_AT_STARTUP, System.Windows.Forms.Application.ExecutablePath);
                 startupKey.SetValue(System.Windows.Forms.Application.ProductName, System.Windows.Forms.Application.ExecutablePath);
             }
             else

@@ -1,11 +1,9 @@
 using System;
-using System.Linq;
 using System.Text;
 using System.Net.Sockets;
 using System.Net;
 using System.IO;
 using System.Threading;
-using System.Drawing.Printing;
 
 namespace WebServer
 {
@@ -18,7 +16,6 @@ namespace WebServer
         private TcpListener myListener;
         private string serverRoot;
 
-        private Random randomNo = new Random();
         private Thread processingThread = null;
 
         private Boolean threadsStarted = false;
@@ -74,7 +71,7 @@ namespace WebServer
 
         public void stop()
         {
-            if (threadsStarted == true)
+            if (threadsStarted)
             {
                 keepRunning = false;
                 myListener.Stop();
